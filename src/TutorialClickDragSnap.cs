@@ -86,11 +86,7 @@ public class TutorialClickDragSnap : MonoBehaviour
 		canMove = false;
 	}
 
-	/// <summary>
-	/// Takes a parameter, so Unity's parameterless mouse event does not reach it; touch input goes
-	/// through FingerBegin.
-	/// </summary>
-	public void OnMouseDown(object theY)
+	public void OnMouseDown()
 	{
 		if (canMove)
 		{
@@ -173,17 +169,17 @@ public class TutorialClickDragSnap : MonoBehaviour
 	{
 		Vector3 curScreenSpace = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z);
 		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenSpace);
-		// A release within 40 pixels of the start either way is a tap; moving the finger down more
-		// than that slides down, up more slides up. Exactly 40 matches none of the three branches.
+		// A release within 40 pixels of the start either way is a tap; moving the finger down 40 or
+		// more slides down, up 40 or more slides up.
 		if (originalY - Input.mousePosition.y < tapWidth && originalY - Input.mousePosition.y > tapWidth * -1)
 		{
 			factory.tapped(PlatListPos);
 		}
-		else if (originalY - Input.mousePosition.y > tapWidth)
+		else if (originalY - Input.mousePosition.y >= tapWidth)
 		{
 			factory.slideDown(PlatListPos);
 		}
-		else if (originalY - Input.mousePosition.y < tapWidth * -1)
+		else if (originalY - Input.mousePosition.y <= tapWidth * -1)
 		{
 			factory.slideUp(PlatListPos);
 		}

@@ -108,11 +108,11 @@ public class TutorialFactory : MonoBehaviour
 		platform1 = (platList[platNum - 1] as GameObject);
 		if (platform1)
 		{
-			platform1Script = (TutorialClickDragSnap) platform1.GetComponent("clickDragSnap");
+			platform1Script = (TutorialClickDragSnap) platform1.GetComponent("TutorialClickDragSnap");
 			platform2 = (platList[platNum - 2] as GameObject);
-			if (platform2.GetComponent("clickDragSnap"))
+			if (platform2.GetComponent("TutorialClickDragSnap"))
 			{
-				platform2Script = (TutorialClickDragSnap) platform2.GetComponent("clickDragSnap");
+				platform2Script = (TutorialClickDragSnap) platform2.GetComponent("TutorialClickDragSnap");
 				daGoal = platform2.transform.position.y + platform2Script.goalPosRight - platform1Script.goalPosLeft;
 				platform1Script.lerpTo(daGoal);
 			}
@@ -136,11 +136,11 @@ public class TutorialFactory : MonoBehaviour
 		platform1 = (platList[platNum] as GameObject);
 		if (platform1)
 		{
-			platform1Script = (TutorialClickDragSnap) platform1.GetComponent("clickDragSnap");
+			platform1Script = (TutorialClickDragSnap) platform1.GetComponent("TutorialClickDragSnap");
 			platform2 = (platList[platNum - 1] as GameObject);
-			if (platform2.GetComponent("clickDragSnap"))
+			if (platform2.GetComponent("TutorialClickDragSnap"))
 			{
-				platform2Script = (TutorialClickDragSnap) platform2.GetComponent("clickDragSnap");
+				platform2Script = (TutorialClickDragSnap) platform2.GetComponent("TutorialClickDragSnap");
 				// Target Y where this platform's left edge meets the previous one's right edge;
 				// with flat offsets of 0 it is simply the previous platform's Y.
 				daGoal = platform2.transform.position.y + platform2Script.goalPosRight - platform1Script.goalPosLeft;

@@ -90,7 +90,7 @@ public class clickDragSnap : MonoBehaviour{
 	
 	//Mouse Down
 	
-	public void OnMouseDown (object theY) {
+	public void OnMouseDown () {
 		if (canMove) {
 			screenSpace = Camera.main.WorldToScreenPoint(transform.position);
 			// The offset keeps the grab point under the cursor so the platform does not jump to
@@ -188,9 +188,9 @@ public class clickDragSnap : MonoBehaviour{
 		}
 		
 		//slide platform off screen
-		else if (originalY - Input.mousePosition.y > tapWidth) factory.slideDown(PlatListPos);
+		else if (originalY - Input.mousePosition.y >= tapWidth) factory.slideDown(PlatListPos);
 		
-		else if(originalY - Input.mousePosition.y < tapWidth * -1) factory.slideUp(PlatListPos);
+		else if(originalY - Input.mousePosition.y <= tapWidth * -1) factory.slideUp(PlatListPos);
 		
 		scrubbing = false;
 	}

@@ -165,6 +165,7 @@ public class platformFactory3 : MonoBehaviour {
 			clone_cds.setGoalRight(downOffsetRight);
 			clone_cds.setGoalLeft(downOffsetLeft);
 			clone_cds.setPlatListPos (platListMaxLength);
+			clone_cds.factory = this;
 			addPlat (clone);
 		} 
 		else if (r == 4) {
@@ -173,6 +174,7 @@ public class platformFactory3 : MonoBehaviour {
 			clone_cds.setGoalRight(flatOffset);
 			clone_cds.setGoalLeft(flatOffset);
 			clone_cds.setPlatListPos (platListMaxLength);
+			clone_cds.factory = this;
 			addPlat (clone);
 		} 
 		else if (r == 5) {
@@ -181,6 +183,7 @@ public class platformFactory3 : MonoBehaviour {
 			clone_cds.setGoalRight(upOffsetRight);
 			clone_cds.setGoalLeft(upOffsetLeft);
 			clone_cds.setPlatListPos (platListMaxLength);
+			clone_cds.factory = this;
 			addPlat (clone);
 		} 
 		else{
@@ -189,6 +192,7 @@ public class platformFactory3 : MonoBehaviour {
 			clone_cds.setGoalRight(downOffsetRight);
 			clone_cds.setGoalLeft(downOffsetLeft);
 			clone_cds.setPlatListPos (platListMaxLength);
+			clone_cds.factory = this;
 			addPlat (clone);
 		}
 
@@ -467,7 +471,7 @@ public class platformFactory3 : MonoBehaviour {
 	public void FollowPattern(){
 		if (patternOuterItr == 0)
 		{
-			Debug.Log ("Pat 2");
+			Debug.Log ("Pat 1");
 			patternOne();
 		}
 		else if (patternOuterItr == 1){
@@ -660,7 +664,7 @@ public class platformFactory3 : MonoBehaviour {
 			platTypePos.type = platform3;
 			platTypePos.height = nay;
 			addPlatFromPattern(platTypePos);
-			patternLast = 2;
+			patternLast = 3;
 		}
 		else{
 			platTypePos.type = platform4;

@@ -12,13 +12,10 @@ public class vertDragMine : MonoBehaviour {
 	public LayerMask mask;
 	
 	public void Update() {
-		// True only on the frame the button goes down. On every other frame, the else branch
-		// clears clickedObject.
-		if (Input.GetMouseButtonDown(0))
+		// True while the button is held; on release the else branch clears clickedObject.
+		if (Input.GetMouseButton(0))
 		{
-			Vector3 mp = new Vector3(Input.GetAxis("Mouse X"), 
-			                         Input.GetAxis("Mouse Y"),
-			                         0);
+			Vector3 mp = Input.mousePosition;
 			Ray ray = Camera.main.ScreenPointToRay(mp);
 			RaycastHit hit;
 			Debug.Log("Input.mousePosition = " + mp);
