@@ -80,7 +80,5 @@ namespace UnityEngine
 				return min - generator.Next(min - max);
 			return max == min ? min : min + generator.Next(max - min);
 		}
-
-		public static float Range(float min, float max) { return min + value * (max - min); }
 	}
 }
