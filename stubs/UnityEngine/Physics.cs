@@ -41,7 +41,8 @@ namespace UnityEngine
 		{
 			Vector3 start = transform.position;
 			Vector3 position = start + new Vector3(motion.x, 0, motion.z);
-			foreach (Collider other in FindObjectsOfType(typeof(Collider)))
+			Object[] colliders = FindObjectsOfType(typeof(Collider));
+			foreach (Collider other in colliders)
 				if (other != this && Overlaps(position, other))
 				{
 					float step = other.max.y - (position.y + center.y - size.y / 2);
@@ -54,7 +55,7 @@ namespace UnityEngine
 				}
 			position.y += motion.y;
 			isGrounded = false;
-			foreach (Collider other in FindObjectsOfType(typeof(Collider)))
+			foreach (Collider other in colliders)
 				if (other != this && Overlaps(position, other))
 				{
 					if (motion.y <= 0)
