@@ -70,13 +70,13 @@ public static class Program
 		Frame(new Vector2(x, to), iPhoneTouchPhase.Ended);
 	}
 
-	/// <summary>Each collider's object in view: its name and the screen point of its box's centre.</summary>
+	/// <summary>Each collider's object in view: its name and the screen point half a unit under its box's top.</summary>
 	public static List<string> Look()
 	{
 		List<string> seen = new List<string>();
 		foreach (Collider collider in UnityEngine.Object.FindObjectsOfType(typeof(Collider)))
 		{
-			Vector3 point = Camera.main.WorldToScreenPoint(collider.transform.position + collider.center);
+			Vector3 point = Camera.main.WorldToScreenPoint(collider.transform.position + collider.center + new Vector3(0, collider.size.y / 2 - 0.5f, 0));
 			if (point.x >= 0 && point.x <= 480 && point.y >= 0 && point.y <= 320)
 				seen.Add(collider.name + " " + Math.Round(point.x) + "," + Math.Round(point.y));
 		}

@@ -117,13 +117,13 @@ public static class Scenes
 		return spawner;
 	}
 
-	/// <summary>A piece prefab: a box 3 wide, 1 high and 1 deep whose top is at the piece's y.</summary>
+	/// <summary>A piece prefab: a column 3 wide, 8 high and 1 deep whose top is at the piece's y.</summary>
 	static GameObject Piece<T>(string name) where T : MonoBehaviour, new()
 	{
 		GameObject piece = Player.Prefab(name);
 		Collider box = piece.AddComponent<Collider>();
-		box.center = new Vector3(0, -0.5f, 0);
-		box.size = new Vector3(3, 1, 1);
+		box.center = new Vector3(0, -4, 0);
+		box.size = new Vector3(3, 8, 1);
 		piece.AddComponent<T>();
 		return piece;
 	}

@@ -87,7 +87,7 @@ static class Game
 		return Runner.GetComponents(typeof(Animation2D)).Cast<Animation2D>().First(a => a.animationName == name);
 	}
 
-	/// <summary>The screen point of a piece's middle, half a unit below its top.</summary>
+	/// <summary>The screen point of a piece half a unit below its top.</summary>
 	public static Vector3 OnScreen(GameObject piece)
 	{
 		return Camera.main.WorldToScreenPoint(piece.transform.position + new Vector3(0, -0.5f, 0));

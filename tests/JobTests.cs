@@ -96,6 +96,18 @@ public class JobTests
 	}
 
 	[Fact]
+	public void APieceFlickedUpAheadIsAWallTheRunnerHaltsAt()
+	{
+		Game.Open("Play");
+		GameObject piece = Game.Piece(4);
+		Game.Swipe(piece, 100);
+		Game.RunUntilOver();
+		Assert.True(Game.Animation("Hit").isPlay);
+		Assert.True(Game.Shows("Retry"));
+		Assert.Equal(piece.transform.position.x - 2, Game.Runner.transform.position.x, 2);
+	}
+
+	[Fact]
 	public void RetryStartsAFreshRunAndMenuShowsTheHighScore()
 	{
 		Game.Open("Play");
