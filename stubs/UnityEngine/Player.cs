@@ -240,8 +240,6 @@ namespace UnityEngine
 			held = Player.touching && !up;
 		}
 
-		public static bool GetMouseButtonDown(int button) { return down; }
-
 		public static bool GetMouseButton(int button) { return held; }
 
 		public static bool GetMouseButtonUp(int button) { return up; }
