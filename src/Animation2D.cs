@@ -20,6 +20,7 @@ public class Animation2D : MonoBehaviour
 	public int seqIndex=0;
 	public int loopIndex=0;
 	private int lastLoopIndex=0;
+	private float playStart=0;
 	
 	public Animation2D() {
 		seqTextures=new Texture2D[seqTextureNum];
@@ -35,17 +36,17 @@ public class Animation2D : MonoBehaviour
 		if (!isFinishFirstLoop) {
 			//최초실행시 sequense animation 실행.
 			if (seqTextureNum>0) {
-				// Frame index follows the global clock, not play start: Time.time 2.3 at 20 FPS
-				// gives 46, and 46 % 8 textures starts on frame 6.
-				seqIndex=(int)(Time.time*playFPS);
-				seqIndex = seqIndex%seqTextureNum;
-				// The sequence counts as done only on a frame whose index lands exactly on the
-				// last texture.
-				if(seqIndex == seqTextureNum-1)
+				// Frame index counts from play start and holds on the last texture, which ends the
+				// sequence even when a high FPS steps past it.
+				seqIndex=(int)((Time.time-playStart)*playFPS);
+				if(seqIndex >= seqTextureNum-1) {
+					seqIndex = seqTextureNum-1;
 					isFinishFirstLoop = true;
+				}
 				if (seqTextures[seqIndex])
 					animateObject.renderer.material.mainTexture = seqTextures[seqIndex];
-			} 
+			} else
+				isFinishFirstLoop = true;
 		} else if (loopTextureNum>0) {
 			loopIndex = (int)(Time.time*playFPS);
 			loopIndex = loopIndex%loopTextureNum;
@@ -75,12 +76,14 @@ public class Animation2D : MonoBehaviour
 	
 	public void PlayOnce() {
 		isPlay=true;
+		playStart=Time.time;
 		loop = false;
 		isFinishFirstLoop=false;
 	}
 	
 	public void PlayLoop() {
 		isPlay=true;
+		playStart=Time.time;
 		loop = true;
 		isFinishFirstLoop=false;
 	}

@@ -105,7 +105,7 @@ public class EndGameHandler : MonoBehaviour
 		if(!dead)
 		{
 			stopDeath();
-			if(canDie==true)
+			if(canDie==true && !dead)
 			{
 				deathFall();
 			}

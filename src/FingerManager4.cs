@@ -58,6 +58,7 @@ public class FingerManager4 : MonoBehaviour
 				aclickDragSnap.FingerBegin();
 				scrubbing = true;
 			}
+			else aclickDragSnap = null; //pressed off every object
 		}
 		else //button is up
 		{
@@ -65,7 +66,7 @@ public class FingerManager4 : MonoBehaviour
 		}
 		// By the release frame scrubbing is already cleared; FingerUp still goes to the last
 		// locked object.
-		if (Input.GetMouseButtonUp(0)) //button just came up
+		if (Input.GetMouseButtonUp(0) && aclickDragSnap) //button just came up
 			aclickDragSnap.FingerUp();
 	}
 	
@@ -132,6 +133,7 @@ public class FingerManager4 : MonoBehaviour
 			
 			if (touch.phase == iPhoneTouchPhase.Began) {
 				TouchRay = Camera.main.ScreenPointToRay(touch.position);
+				aclickDragSnap = null;
 				// Every collider the ray can hit needs a clickDragSnap component.
 				if (Physics.Raycast(TouchRay, out hit, Mathf.Infinity)) {
 					aclickDragSnap = hit.collider.gameObject.GetComponent("clickDragSnap") as clickDragSnap;
@@ -139,10 +141,10 @@ public class FingerManager4 : MonoBehaviour
 				}
 			}
 			else if (touch.phase == iPhoneTouchPhase.Moved) {
-				aclickDragSnap.FingerDrag();
+				if (aclickDragSnap) aclickDragSnap.FingerDrag();
 			}
 			else if (touch.phase == iPhoneTouchPhase.Ended || touch.phase == iPhoneTouchPhase.Canceled) {
-				aclickDragSnap.FingerUp();
+				if (aclickDragSnap) aclickDragSnap.FingerUp();
 			}
 		}
 	}

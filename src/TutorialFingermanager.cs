@@ -27,8 +27,7 @@ public class TutorialFingermanager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Mouse path for testing in the editor; a press that hits no collider leaves
-	/// aTutorialClickDragSnap as it was, and FingerUp is still called on it.
+	/// Mouse path for testing in the editor; a press that hits no collider drives no platform.
 	/// </summary>
 	void updateMouse()
 	{
@@ -49,12 +48,16 @@ public class TutorialFingermanager : MonoBehaviour
 				aTutorialClickDragSnap.FingerBegin();
 				scrubbing = true;
 			}
+			else
+			{
+				aTutorialClickDragSnap = null;
+			}
 		}
 		else
 		{
 			scrubbing = false;
 		}
-		if (Input.GetMouseButtonUp(0))
+		if (Input.GetMouseButtonUp(0) && aTutorialClickDragSnap)
 		{
 			aTutorialClickDragSnap.FingerUp();
 		}
@@ -76,7 +79,7 @@ public class TutorialFingermanager : MonoBehaviour
 		RaycastHit hit = new RaycastHit();
 		Ray ray = new Ray();
 		iPhoneTouch touch = new iPhoneTouch();
-		for (int i = touches; i < 2; i++)
+		for (int i = 0; i < touches; i++)
 		{
 			touch = iPhoneInput.GetTouch(i);
 			ray = Camera.main.ScreenPointToRay(touch.position);
@@ -129,6 +132,7 @@ public class TutorialFingermanager : MonoBehaviour
 			if (touch.phase == iPhoneTouchPhase.Began)
 			{
 				ray = Camera.main.ScreenPointToRay(touch.position);
+				aTutorialClickDragSnap = null;
 
 				if (Physics.Raycast(ray, out hit, Mathf.Infinity))
 				{
@@ -138,11 +142,17 @@ public class TutorialFingermanager : MonoBehaviour
 			}
 			else if (touch.phase == iPhoneTouchPhase.Moved)
 			{
-				aTutorialClickDragSnap.FingerDrag();
+				if (aTutorialClickDragSnap)
+				{
+					aTutorialClickDragSnap.FingerDrag();
+				}
 			}
 			else if (touch.phase == iPhoneTouchPhase.Ended || touch.phase == iPhoneTouchPhase.Canceled)
 			{
-				aTutorialClickDragSnap.FingerUp();
+				if (aTutorialClickDragSnap)
+				{
+					aTutorialClickDragSnap.FingerUp();
+				}
 			}
 		}
 	}

@@ -857,7 +857,7 @@ public class platformFactory3 : MonoBehaviour {
 	public void patternNine(){
 
 		PlatTypePos platTypePos = new PlatTypePos();
-		float testR = Mathf.Round(Random.Range(1,7));
+		float testR = Mathf.Round(Random.Range(1,8));
 		// Height here is drawn from -1 to 4 instead of alternating through getRandom.
 		int nay = Random.Range(-1, 5);
 		

@@ -77,6 +77,9 @@ public class JobTests
 		Game.Swipe(Game.Piece(2), 64);
 		Program.Wait(0.5f);
 		Assert.Equal(0f, Game.Piece(2).transform.position.y);
+		Program.Swipe(Game.OnScreen(Game.Piece(2)).x, 300, 200);
+		Assert.Equal(0f, Game.Piece(2).transform.position.y);
+		Assert.DoesNotContain("Exception", Game.log.ToString());
 	}
 
 	[Fact]
@@ -148,6 +151,9 @@ public class JobTests
 		Assert.Equal(new float[] { 0, 0, -2, -2, -2, 0, 0, 0 }, Enumerable.Range(0, 8).Select(i => Game.Piece(i).transform.position.y));
 		Game.Swipe(Game.Piece(2), 64);
 		Program.Wait(0.5f);
+		Program.Swipe(Game.OnScreen(Game.Piece(2)).x, 300, 200);
+		Assert.Equal(0f, Game.Piece(2).transform.position.y);
+		Assert.DoesNotContain("Exception", Game.log.ToString());
 		Game.Swipe(Game.Piece(3), 64);
 		Game.Swipe(Game.Piece(4), 64);
 		Program.Wait(3f);

@@ -156,14 +156,19 @@ public class RuleTests
 		Game.Runner.SendMessage("OnDeath");
 		Animation2D cry = Game.Animation("Cry");
 		cry.PlayOnce();
-		HashSet<string> shown = new HashSet<string>();
+		List<string> shown = new List<string>();
 		for (int frame = 0; frame < 15; frame++)
 		{
 			Program.Wait(1 / 30f);
 			shown.Add(Game.Runner.renderer.material.mainTexture.name);
 		}
 		Assert.False(cry.isPlay);
+		Assert.Equal("CrySeq0", shown[0]);
 		Assert.All(shown, texture => Assert.StartsWith("CrySeq", texture));
+		cry.playFPS = 60;
+		cry.PlayOnce();
+		Program.Wait(1 / 30f);
+		Assert.False(cry.isPlay);
 		cry.PlayLoop();
 		Program.Wait(0.5f);
 		Assert.StartsWith("CryLoop", Game.Runner.renderer.material.mainTexture.name);
@@ -172,6 +177,11 @@ public class RuleTests
 		Texture stopped = Game.Runner.renderer.material.mainTexture;
 		Program.Wait(0.5f);
 		Assert.Same(stopped, Game.Runner.renderer.material.mainTexture);
+		Animation2D stand = Game.Animation("Stand");
+		stand.seqTextureNum = 0;
+		stand.PlayLoop();
+		Program.Wait(0.1f);
+		Assert.StartsWith("StandLoop", Game.Runner.renderer.material.mainTexture.name);
 
 		GameObject prefab = Player.Prefab("Flag");
 		prefab.AddComponent<Renderer>();
