@@ -1,15 +1,14 @@
 using UnityEngine;
-using QArray = UnityScript.Lang.Array;
 
 [System.Serializable]
 public class Finger {
 	public iPhoneTouch touch;
 	public bool moved;
-	public QArray colliders; //a place to put hit collider(s)
+	public UnityScript.Lang.Array colliders; //a place to put hit collider(s)
 	
 	public Finger() {
 		moved = false;
-		colliders = new QArray();
+		colliders = new UnityScript.Lang.Array();
 	}
 	
 	public void Main () {}
@@ -18,7 +17,7 @@ public class Finger {
 [System.Serializable]
 public class FingerManager4 : MonoBehaviour
 {
-	public QArray fingers = new QArray(); //array of Finger objects
+	public UnityScript.Lang.Array fingers = new UnityScript.Lang.Array(); //array of Finger objects
 	
 	public Vector3 screenSpace; //screen position of game object when “picked up”
 	public Vector3 offset; //world object offset from finger during clickdrag.
