@@ -35,20 +35,16 @@ public class LerpTo : MonoBehaviour {
 			// Each frame closes deltaTime*smooth of the gap: 0.02 s at smooth 5 moves 10% closer.
 			// Only y is applied.
 			Vector3 lerped = Vector3.Lerp(this.transform.position, t, Time.deltaTime * smooth);
-			float tempVal;
-			tempVal=lerped.y;
 			Vector3 tempv=this.transform.position;
-			tempv.y=tempVal;
+			tempv.y=lerped.y;
 			this.transform.position=tempv;
 			// Within 0.1 of the goal it snaps exactly and stops, since the approach never quite
 			// arrives.
 			if(!(lerped.y>(lerpGoal+0.1f)||lerped.y<(lerpGoal-0.1f)))
 			{
 				isLerping=false;
-				float myval;
-				myval=lerpGoal;
 				Vector3 myv=this.transform.position;
-				myv.y=myval;
+				myv.y=lerpGoal;
 				this.transform.position=myv;
 			}
 		}

@@ -25,7 +25,6 @@ public class TutorialClickDragSnap : MonoBehaviour
 	{
 		GameObject factoryClass = GameObject.Find("PlatformSpawner");
 		factory = (TutorialFactory) factoryClass.GetComponent("TutorialFactory");
-		TutorialFactory platFactory = (TutorialFactory) factory.GetComponent(typeof(TutorialFactory));
 		isLerping = false;
 		originalLeftCorner = 0;
 	}
@@ -52,9 +51,8 @@ public class TutorialClickDragSnap : MonoBehaviour
 
 	public void SnapTo(float goal)
 	{
-		float _YVal = goal + goalPosLeft;
 		Vector3 yVal = transform.position;
-		yVal.y = _YVal;
+		yVal.y = goal + goalPosLeft;
 		transform.position = yVal;
 	}
 
@@ -103,9 +101,8 @@ public class TutorialClickDragSnap : MonoBehaviour
 		{
 			Vector3 curScreenSpace = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z);
 			Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenSpace) + offset;
-			float curY = curPosition.y;
 			Vector3 yVal = transform.position;
-			yVal.y = curY;
+			yVal.y = curPosition.y;
 			transform.position = yVal;
 		}
 		else
@@ -154,9 +151,8 @@ public class TutorialClickDragSnap : MonoBehaviour
 			// Eases toward the finger each frame rather than jumping; at 60 fps the step is about
 			// a quarter of the gap.
 			curPosition = Vector3.Lerp(transform.position, curPosition, Time.deltaTime * smooth);
-			float curY = curPosition.y;
 			Vector3 yVal = transform.position;
-			yVal.y = curY;
+			yVal.y = curPosition.y;
 			transform.position = yVal;
 		}
 		else
@@ -167,8 +163,6 @@ public class TutorialClickDragSnap : MonoBehaviour
 
 	public void FingerUp()
 	{
-		Vector3 curScreenSpace = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z);
-		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenSpace);
 		// A release within 40 pixels of the start either way is a tap; moving the finger down 40 or
 		// more slides down, up 40 or more slides up.
 		if (originalY - Input.mousePosition.y < tapWidth && originalY - Input.mousePosition.y > tapWidth * -1)
@@ -227,9 +221,8 @@ public class TutorialClickDragSnap : MonoBehaviour
 	{
 		Vector3 destination = new Vector3(transform.position.x, lerpGoal, 0);
 		Vector3 intermediaryDestination = Vector3.Lerp(transform.position, destination, Time.deltaTime * smooth);
-		float yDestination = intermediaryDestination.y;
 		Vector3 yVal = transform.position;
-		yVal.y = yDestination;
+		yVal.y = intermediaryDestination.y;
 		transform.position = yVal;
 		// Finishes within 0.1 of the goal, then snaps exactly so the eased approach doesn't creep
 		// forever.
@@ -239,9 +232,8 @@ public class TutorialClickDragSnap : MonoBehaviour
 		else
 		{
 			isLerping = false;
-			float fin = lerpGoal;
 			Vector3 finYVal = transform.position;
-			finYVal.y = fin;
+			finYVal.y = lerpGoal;
 			transform.position = finYVal;
 			this.SpringToVisible();
 		}

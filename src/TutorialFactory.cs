@@ -77,9 +77,8 @@ public class TutorialFactory : MonoBehaviour
 	public void addPlatFromPattern(PlatTypePos platTypePos)
 	{
 		GameObject clone = null;
-		float _offset = previousPosition.x + 3;
 		// Height is relative to the spawner's current Y, not to the previous platform.
-		Vector3 offset = new Vector3(_offset, transform.position.y + platTypePos.height, 0);
+		Vector3 offset = new Vector3(previousPosition.x + 3, transform.position.y + platTypePos.height, 0);
 		clone = (GameObject) Instantiate(platTypePos.type, offset, transform.rotation);
 		TutorialClickDragSnap daClone = (TutorialClickDragSnap) clone.GetComponent("TutorialClickDragSnap");
 		previousPosition.x = previousPosition.x + 3;

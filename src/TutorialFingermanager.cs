@@ -33,8 +33,6 @@ public class TutorialFingermanager : MonoBehaviour
 	{
 		if (Input.GetMouseButton(0))
 		{
-			Vector3 fingerPosition = new Vector3();
-			fingerPosition.z = 0;
 			RaycastHit hit = new RaycastHit();
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if (scrubbing)

@@ -45,11 +45,8 @@ public class WalkAnimationScript : MonoBehaviour{
 	    // The three walks are found by animationName; if any is missing init stops before
 	    // playDefault and nothing plays.
 	    var walkAnis = (UnityScript.Lang.Array)GetComponents(typeof(Animation2D));
-	    Animation2D ani = null;
-	    
-	    foreach(Animation2D ani_loopVariable in walkAnis)
+	    foreach(Animation2D ani in walkAnis)
 	    {
-	    	ani = ani_loopVariable;
 	    	if (!ani) {
 	    		continue;
 	    	}

@@ -105,18 +105,12 @@ public class clickDragSnap : MonoBehaviour{
 	public void OnMouseDrag() {
 		
 		if(canMove) {
-			Vector3 newScreenSpace;
-			Vector3 newPosition;
-			float newY;
-			Vector3 tempPosition;
+			Vector3 newScreenSpace = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z);
+			Vector3 newPosition = Camera.main.ScreenToWorldPoint(newScreenSpace) + offset;
 			
-			newScreenSpace = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z);
-			newPosition = Camera.main.ScreenToWorldPoint(newScreenSpace) + offset;
+			Vector3 tempPosition = transform.position;
 			
-			newY = newPosition.y;
-			tempPosition = transform.position;
-			
-			tempPosition.y = newY;
+			tempPosition.y = newPosition.y;
 			transform.position = tempPosition;
 		}
 		
@@ -153,25 +147,16 @@ public class clickDragSnap : MonoBehaviour{
 	
 	public void FingerDrag() {
 		if (canMove) {
-			Vector3 newScreenSpace;
-		
-			Vector3 newPosition;
-			Vector3 lerpPosition;
-			float newY;
-			
-			Vector3 tempPosition;
-			
-			newScreenSpace = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z);
-			newPosition = Camera.main.ScreenToWorldPoint(newScreenSpace) + offset;
+			Vector3 newScreenSpace = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z);
+			Vector3 newPosition = Camera.main.ScreenToWorldPoint(newScreenSpace) + offset;
 			
 			// The drag eases toward the finger by deltaTime times smooth each call instead of
 			// snapping to it.
-			lerpPosition = Vector3.Lerp(transform.position, newPosition, Time.deltaTime * smooth);
+			Vector3 lerpPosition = Vector3.Lerp(transform.position, newPosition, Time.deltaTime * smooth);
 			
-			newY = lerpPosition.y;
-			tempPosition = transform.position;
+			Vector3 tempPosition = transform.position;
 			
-			tempPosition.y = newY;
+			tempPosition.y = lerpPosition.y;
 			transform.position = tempPosition;
 		}
 		else scrubbing = false;
@@ -180,8 +165,6 @@ public class clickDragSnap : MonoBehaviour{
 	
 	//when you lift your finger
 	public void FingerUp() {
-		Vector3 newPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenSpace.z));
-		
 		//true if stationary up/down
 		if (originalY - Input.mousePosition.y < tapWidth && originalY - Input.mousePosition.y > tapWidth * -1) {
 			factory.tapped(PlatListPos);
@@ -232,11 +215,10 @@ public class clickDragSnap : MonoBehaviour{
 		Vector3 lerpPosition = Vector3.Lerp(transform.position, newPosition,
 			Time.deltaTime * smooth);
 			
-		float newY = lerpPosition.y;
 		Vector3 tempPosition = transform.position;
 		
 		
-		tempPosition.y = newY;
+		tempPosition.y = lerpPosition.y;
 		transform.position = tempPosition;
 		
 		//leave lerping

@@ -130,10 +130,8 @@ public class platformFactory3 : MonoBehaviour {
 		// prefab.
 		float r = Mathf.Round(Random.Range(1,7));
 		int ra = Random.Range(0,2);
-		float x = 0;
-
 		// ra is 0 or 1, lifting the piece by up to one unit above the factory's height.
-		Vector3 yRand = new Vector3(x, transform.position.y + ra, 0);
+		Vector3 yRand = new Vector3(0, transform.position.y + ra, 0);
 
 		Vector3 essence = new Vector3 (previousPosition.x + 3, 0, 0);
 		Vector3 essence2 = essence + yRand;
@@ -206,8 +204,7 @@ public class platformFactory3 : MonoBehaviour {
 		// plus the pattern's offset.
 		GameObject clone = null;
 
-		float xFormula = (previousPosition.x + 3);
-		Vector3 yRand = new Vector3(xFormula,
+		Vector3 yRand = new Vector3(previousPosition.x + 3,
 		                   transform.position.y + platTypePos.height, 0);
 
 		clone = (GameObject) Instantiate(platTypePos.type, yRand, transform.rotation);
