@@ -118,7 +118,7 @@ public class TutorialClickDragSnap : MonoBehaviour
 
 	public void Update()
 	{
-		if ((isLerping) && (canMove))
+		if (isLerping && canMove)
 		{
 			lerp();
 		}

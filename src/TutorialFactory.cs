@@ -7,7 +7,7 @@ public class TutorialFactory : MonoBehaviour
 	public GameObject platform1;
 	public int totalPlat;
 	public static Vector3 zero1 = new Vector3(0, 0, 0);
-	public Vector3 previousPosition = new Vector3(12 * -1, 0, 0);
+	public Vector3 previousPosition = new Vector3(-12, 0, 0);
 	public UnityScript.Lang.Array platList;
 	public int platListMaxLength = 7;
 	private float tapBuffer = 1f;
@@ -16,8 +16,8 @@ public class TutorialFactory : MonoBehaviour
 	private GameManager gameManager;
 	private Vector3 flatOffset = new Vector3(0, 0, 0);
 	private Vector3 upOffsetRight = new Vector3(0, 0.5f, 0);
-	private Vector3 downOffsetRight = new Vector3(0, 0.5f * -1, 0);
-	private Vector3 upOffsetLeft = new Vector3(0, 0.5f * -1, 0);
+	private Vector3 downOffsetRight = new Vector3(0, -0.5f, 0);
+	private Vector3 upOffsetLeft = new Vector3(0, -0.5f, 0);
 	private Vector3 downOffsetLeft = new Vector3(0, 0.5f, 0);
 
 	public void OnLevelWasLoaded(int level)
@@ -42,7 +42,7 @@ public class TutorialFactory : MonoBehaviour
 			// Positions 2 to 4 start two units lower, so the player has something to line up.
 			if ((i == 2) || (i == 3) || (i == 4))
 			{
-				Vector3 middleOffset = new Vector3(0, 2f * -1, 0);
+				Vector3 middleOffset = new Vector3(0, -2f, 0);
 				clone = (GameObject) Instantiate(platform1, previousPosition + middleOffset, transform.rotation);
 				clone.SendMessage("setPlatListPos", i);
 				this.addPlat(clone);
@@ -327,28 +327,28 @@ public class TutorialFactory : MonoBehaviour
 		else if (patternLoopItr == 2)
 		{
 			addPlat.type = platform1;
-			addPlat.height = 2f * -1;
+			addPlat.height = -2f;
 			addPlatFromPattern(addPlat);
 			patternLoopItr = patternLoopItr + 1;
 		}
 		else if (patternLoopItr == 3)
 		{
 			addPlat.type = platform1;
-			addPlat.height = 2f * -1;
+			addPlat.height = -2f;
 			addPlatFromPattern(addPlat);
 			patternLoopItr = patternLoopItr + 1;
 		}
 		else if (patternLoopItr == 4)
 		{
 			addPlat.type = platform1;
-			addPlat.height = 2f * -1;
+			addPlat.height = -2f;
 			addPlatFromPattern(addPlat);
 			patternLoopItr = patternLoopItr + 1;
 		}
 		else if (patternLoopItr == 5)
 		{
 			addPlat.type = platform1;
-			addPlat.height = 2f * -1;
+			addPlat.height = -2f;
 			addPlatFromPattern(addPlat);
 			patternLoopItr = patternLoopItr + 1;
 		}

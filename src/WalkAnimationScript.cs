@@ -84,7 +84,7 @@ public class WalkAnimationScript : MonoBehaviour{
 	        curAnimation.StopPlay();
 	    }
 	    curAnimation = walkBasic;
-	    Debug.Log((((("playdefault : " + curAnimation.animationName) + " at time : ") + Time.time)));
+	    Debug.Log("playdefault : " + curAnimation.animationName + " at time : " + Time.time);
 	    curAnimation.PlayLoop();
 	}
 	
@@ -99,7 +99,7 @@ public class WalkAnimationScript : MonoBehaviour{
 	    int numAnis = 2;
 	    int randomPlay = ((randomAni % numAnis) + 1);
 	    curAnimation = (Animation2D)walkAniArray[randomPlay];
-	    Debug.Log((((("playrandom Name : " + curAnimation.animationName) + " at time : ") + Time.time)));
+	    Debug.Log("playrandom Name : " + curAnimation.animationName + " at time : " + Time.time);
 	    if (curAnimation) {
 	        curAnimation.PlayLoop();
 	    }

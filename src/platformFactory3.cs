@@ -20,7 +20,7 @@ public class platformFactory3 : MonoBehaviour {
 	/// Starts four pieces' widths (3 units each) to the left of the origin, so the initial row runs
 	/// from x = -12 to x = 9.
 	/// </summary>
-	public Vector3 previousPosition = new Vector3(12*-1, 0, 0);
+	public Vector3 previousPosition = new Vector3(-12, 0, 0);
 	public Array platList;
 	/// <summary>
 	/// Window size. Each piece's list position runs from 0 up to this value, and new pieces are
@@ -49,8 +49,8 @@ public class platformFactory3 : MonoBehaviour {
 	/// pieces mirror this.
 	/// </summary>
 	private Vector3 upOffsetRight = new Vector3 (0, 0.5f, 0);
-	private Vector3 downOffsetRight = new Vector3 (0, 0.5f * -1, 0);
-	private Vector3 upOffsetLeft = new Vector3 (0, 0.5f * -1, 0);
+	private Vector3 downOffsetRight = new Vector3 (0, -0.5f, 0);
+	private Vector3 upOffsetLeft = new Vector3 (0, -0.5f, 0);
 	private Vector3 downOffsetLeft = new Vector3 (0, 0.5f, 0);
 
 	// Tracks the last iteration of pattern in pseudo random
@@ -324,7 +324,7 @@ public class platformFactory3 : MonoBehaviour {
 				// new movement snapping logic to only move once
 				if (platform.transform.position.y + cds.goalPosLeft >= snapPos - tapBuffer && 
 				    platform.transform.position.y + cds.goalPosLeft <= snapPos + tapBuffer) {
-					cds.lerpTo ((snapPos)); 
+					cds.lerpTo (snapPos); 
 				}
 			}
 		}
@@ -363,10 +363,10 @@ public class platformFactory3 : MonoBehaviour {
 				// Outside the tap band, the piece jumps to the snap height only if that height
 				// lies more than tapBuffer above its original left corner. Otherwise it just
 				// flicks up.
-				if(cds.originalLeftCorner + tapBuffer < (snapPos) && 
-				   (snapPos) >= cds.originalLeftCorner)
+				if(cds.originalLeftCorner + tapBuffer < snapPos && 
+				   snapPos >= cds.originalLeftCorner)
 				{
-					cds.lerpTo((snapPos));
+					cds.lerpTo(snapPos);
 				}
 				else {
 					cds.FlickUp();
@@ -409,10 +409,10 @@ public class platformFactory3 : MonoBehaviour {
 				}
 				// Mirror of slideUp: the piece snaps only if the target lies more than tapBuffer
 				// below its original left corner. Otherwise it flicks down.
-				if(cds.originalLeftCorner - tapBuffer > (snapPos) && 
-				   (snapPos) <= cds.originalLeftCorner)
+				if(cds.originalLeftCorner - tapBuffer > snapPos && 
+				   snapPos <= cds.originalLeftCorner)
 				{
-					cds.lerpTo((snapPos));
+					cds.lerpTo(snapPos);
 				}
 				else {
 					cds.FlickDown();
