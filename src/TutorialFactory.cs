@@ -78,8 +78,8 @@ public class TutorialFactory : MonoBehaviour
 	{
 		GameObject clone = null;
 		// Height is relative to the spawner's current Y, not to the previous platform.
-		Vector3 offset = new Vector3(previousPosition.x + 3, transform.position.y + platTypePos.height, 0);
-		clone = (GameObject) Instantiate(platTypePos.type, offset, transform.rotation);
+		Vector3 spawnPosition = new Vector3(previousPosition.x + 3, transform.position.y + platTypePos.height, 0);
+		clone = (GameObject) Instantiate(platTypePos.type, spawnPosition, transform.rotation);
 		TutorialClickDragSnap daClone = (TutorialClickDragSnap) clone.GetComponent("TutorialClickDragSnap");
 		previousPosition.x = previousPosition.x + 3;
 		if (platTypePos.type == platform1)

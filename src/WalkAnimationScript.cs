@@ -97,8 +97,8 @@ public class WalkAnimationScript : MonoBehaviour{
 	    // gives index 2.
 	    int randomAni = (int)(UnityEngine.Random.value * 10);
 	    int numAnis = 2;
-	    int randomPlay = ((randomAni % numAnis) + 1);
-	    curAnimation = (Animation2D)walkAniArray[randomPlay];
+	    int randomIndex = (randomAni % numAnis) + 1;
+	    curAnimation = (Animation2D)walkAniArray[randomIndex];
 	    Debug.Log("playrandom Name : " + curAnimation.animationName + " at time : " + Time.time);
 	    if (curAnimation) {
 	        curAnimation.PlayLoop();

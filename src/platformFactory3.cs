@@ -133,14 +133,14 @@ public class platformFactory3 : MonoBehaviour {
 		// ra is 0 or 1, lifting the piece by up to one unit above the factory's height.
 		Vector3 yRand = new Vector3(0, transform.position.y + ra, 0);
 
-		Vector3 essence = new Vector3 (previousPosition.x + 3, 0, 0);
-		Vector3 essence2 = essence + yRand;
+		Vector3 nextPosition = new Vector3 (previousPosition.x + 3, 0, 0);
+		Vector3 spawnPosition = nextPosition + yRand;
 
 		GameObject clone = null;
 		clickDragSnap clone_cds = null;
 
 		if (r == 1) {
-			clone = (GameObject) Instantiate(platform1, essence2, transform.rotation);
+			clone = (GameObject) Instantiate(platform1, spawnPosition, transform.rotation);
 			clone_cds = (clickDragSnap) clone.GetComponent("clickDragSnap");
 			clone_cds.setGoalRight(flatOffset);
 			clone_cds.setGoalLeft(flatOffset);
@@ -149,7 +149,7 @@ public class platformFactory3 : MonoBehaviour {
 			addPlat (clone);
 		} 
 		else if (r == 2) {
-			clone = (GameObject) Instantiate(platform2, essence2, transform.rotation);
+			clone = (GameObject) Instantiate(platform2, spawnPosition, transform.rotation);
 			clone_cds = (clickDragSnap) clone.GetComponent("clickDragSnap");
 			clone_cds.setGoalRight(upOffsetRight);
 			clone_cds.setGoalLeft(upOffsetLeft);
@@ -158,7 +158,7 @@ public class platformFactory3 : MonoBehaviour {
 			addPlat (clone);
 		} 
 		else if (r == 3) {
-			clone = (GameObject) Instantiate(platform3, essence2, transform.rotation);
+			clone = (GameObject) Instantiate(platform3, spawnPosition, transform.rotation);
 			clone_cds = (clickDragSnap) clone.GetComponent("clickDragSnap");
 			clone_cds.setGoalRight(downOffsetRight);
 			clone_cds.setGoalLeft(downOffsetLeft);
@@ -167,7 +167,7 @@ public class platformFactory3 : MonoBehaviour {
 			addPlat (clone);
 		} 
 		else if (r == 4) {
-			clone = (GameObject) Instantiate(platform4, essence2, transform.rotation);
+			clone = (GameObject) Instantiate(platform4, spawnPosition, transform.rotation);
 			clone_cds = (clickDragSnap) clone.GetComponent("clickDragSnap");
 			clone_cds.setGoalRight(flatOffset);
 			clone_cds.setGoalLeft(flatOffset);
@@ -176,7 +176,7 @@ public class platformFactory3 : MonoBehaviour {
 			addPlat (clone);
 		} 
 		else if (r == 5) {
-			clone = (GameObject) Instantiate(platform5, essence2, transform.rotation);
+			clone = (GameObject) Instantiate(platform5, spawnPosition, transform.rotation);
 			clone_cds = (clickDragSnap) clone.GetComponent("clickDragSnap");
 			clone_cds.setGoalRight(upOffsetRight);
 			clone_cds.setGoalLeft(upOffsetLeft);
@@ -185,7 +185,7 @@ public class platformFactory3 : MonoBehaviour {
 			addPlat (clone);
 		} 
 		else{
-			clone = (GameObject) Instantiate(platform6, essence2, transform.rotation);
+			clone = (GameObject) Instantiate(platform6, spawnPosition, transform.rotation);
 			clone_cds = (clickDragSnap) clone.GetComponent("clickDragSnap");
 			clone_cds.setGoalRight(downOffsetRight);
 			clone_cds.setGoalLeft(downOffsetLeft);
@@ -204,10 +204,10 @@ public class platformFactory3 : MonoBehaviour {
 		// plus the pattern's offset.
 		GameObject clone = null;
 
-		Vector3 yRand = new Vector3(previousPosition.x + 3,
+		Vector3 spawnPosition = new Vector3(previousPosition.x + 3,
 		                   transform.position.y + platTypePos.height, 0);
 
-		clone = (GameObject) Instantiate(platTypePos.type, yRand, transform.rotation);
+		clone = (GameObject) Instantiate(platTypePos.type, spawnPosition, transform.rotation);
 		clickDragSnap cds = (clickDragSnap) clone.GetComponent("clickDragSnap");
 
 		// increment the next ideal position after each platform is created
@@ -643,29 +643,29 @@ public class platformFactory3 : MonoBehaviour {
 	public void patternFour(){
 		PlatTypePos platTypePos = new PlatTypePos();
 		float testR = Mathf.Round(Random.Range(1,5));
-		int nay = getRandom();
+		int height = getRandom();
 
 		if (testR == 1) {
 			platTypePos.type = platform1;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 1;
 		}
 		else if (testR == 2 && patternLast != 2) {
 			platTypePos.type = platform2;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 2;
 		}
 		else if (testR == 3 && patternLast != 3){
 			platTypePos.type = platform3;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 3;
 		}
 		else{
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 4;
 		}
@@ -681,35 +681,35 @@ public class platformFactory3 : MonoBehaviour {
 	public void patternFive(){
 		PlatTypePos platTypePos = new PlatTypePos();
 		float testR = Mathf.Round(Random.Range(1,6));
-		int nay = getRandom();
+		int height = getRandom();
 
 		if (testR == 1) {
 			platTypePos.type = platform1;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 1;
 		}
 		else if (testR == 2 && patternLast != 5 && patternLast != 2) {
 			platTypePos.type = platform2;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 2;
 		}
 		else if (testR == 3 && patternLast != 3){
 			platTypePos.type = platform3;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 3;
 		}
 		else if (testR == 5 && patternLast != 5 && patternLast != 2){
 			platTypePos.type = platform5;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 5;
 		}
 		else{
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 1;
 		}
@@ -722,41 +722,41 @@ public class platformFactory3 : MonoBehaviour {
 	public void patternSix(){
 		PlatTypePos platTypePos = new PlatTypePos();
 		float testR = Mathf.Round(Random.Range(1,7));
-		int nay = getRandom();
+		int height = getRandom();
 
 		if (testR == 1) {
 			platTypePos.type = platform1;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 1;
 		}
 		else if (testR == 2 && patternLast != 5 && patternLast != 2) {
 			platTypePos.type = platform2;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 2;
 		}
 		else if (testR == 3 && patternLast != 6 && patternLast != 3){
 			platTypePos.type = platform3;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 3;
 		}
 		else if (testR == 5 && patternLast != 5 && patternLast != 2){
 			platTypePos.type = platform5;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 5;
 		}
 		else if (testR == 6 && patternLast != 6 && patternLast != 3){
 			platTypePos.type = platform6;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 6;
 		}
 		else{
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 1;
 		}
@@ -770,35 +770,35 @@ public class platformFactory3 : MonoBehaviour {
 		// introduce platform4
 		PlatTypePos platTypePos = new PlatTypePos();
 		float testR = Mathf.Round(Random.Range(1,6));
-		int nay = getRandom();
+		int height = getRandom();
 
 		if (testR == 2 && patternLast != 2) {
 			platTypePos.type = platform2;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 2;
 		}
 		else if (testR == 3 && patternLast != 3){
 			platTypePos.type = platform3;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 3;
 		}
 		else if (testR == 5 && patternLast != 5 && patternLast != 2){
 			platTypePos.type = platform5;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 5;
 		}
 		else if (testR == 6 && patternLast != 6 && patternLast != 3){
 			platTypePos.type = platform6;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 6;
 		}
 		else{
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 1;
 		}
@@ -812,35 +812,35 @@ public class platformFactory3 : MonoBehaviour {
 
 		PlatTypePos platTypePos = new PlatTypePos();
 		float testR = Mathf.Round(Random.Range(1,6));
-		int nay = getRandom();
+		int height = getRandom();
 		
 		if (testR == 2 && patternLast != 3 && patternLast != 2) {
 			platTypePos.type = platform2;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 2;
 		}
 		else if (testR == 3 && patternLast != 3 && patternLast != 2){
 			platTypePos.type = platform3;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 3;
 		}
 		else if (testR == 4){
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 4;
 		}
 		else if (testR == 5 && patternLast != 3 && patternLast != 5){
 			platTypePos.type = platform5;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 5;
 		}
 		else{
 			platTypePos.type = platform1;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 1;
 		}
@@ -856,47 +856,47 @@ public class platformFactory3 : MonoBehaviour {
 		PlatTypePos platTypePos = new PlatTypePos();
 		float testR = Mathf.Round(Random.Range(1,8));
 		// Height here is drawn from -1 to 4 instead of alternating through getRandom.
-		int nay = Random.Range(-1, 5);
+		int height = Random.Range(-1, 5);
 		
 		if (testR == 2 && patternLast != 3 && patternLast != 2) {
 			platTypePos.type = platform2;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 2;
 		}
 		else if (testR == 3 && patternLast != 3 && patternLast != 2){
 			platTypePos.type = platform3;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 3;
 		}
 		else if (testR == 4 && patternLast != 4 && patternLast != 2){
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 4;
 		}
 		else if (testR == 5 && patternLast != 3 && patternLast != 5){
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 4;
 		}
 		else if (testR == 6 && patternLast != 3 && patternLast != 5){
 			platTypePos.type = platform5;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 5;
 		}
 		else if (testR == 7 && patternLast != 4 && patternLast != 6){
 			platTypePos.type = platform6;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 6;
 		}
 		else{
 			platTypePos.type = platform1;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 1;
 		}
@@ -912,35 +912,35 @@ public class platformFactory3 : MonoBehaviour {
 		PlatTypePos platTypePos = new PlatTypePos();
 		// testR starts at 3, so flat and rising platform2 pieces come only from the fallback.
 		float testR = Mathf.Round(Random.Range(3,8));
-		int nay = Random.Range(-1, 5);
+		int height = Random.Range(-1, 5);
 		
 		if (testR == 4 && patternLast != 4 && patternLast != 2){
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 4;
 		}
 		else if (testR == 5 && patternLast != 3 && patternLast != 5){
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 4;
 		}
 		else if (testR == 6 && patternLast != 3 && patternLast != 5){
 			platTypePos.type = platform5;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 5;
 		}
 		else if (testR == 7 && patternLast != 4 && patternLast != 6){
 			platTypePos.type = platform6;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 6;
 		}
 		else{
 			platTypePos.type = platform1;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 1;
 		}
@@ -956,23 +956,23 @@ public class platformFactory3 : MonoBehaviour {
 		PlatTypePos platTypePos = new PlatTypePos();
 		// The range is 6 to 7, so only platform5, platform6 and the platform4 fallback appear.
 		float testR = Mathf.Round(Random.Range(6,8));
-		int nay = Random.Range(-1, 5);
+		int height = Random.Range(-1, 5);
 		
 		if (testR == 6 && patternLast != 3 && patternLast != 5){
 			platTypePos.type = platform5;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 5;
 		}
 		else if (testR == 7 && patternLast != 4 && patternLast != 6){
 			platTypePos.type = platform6;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 6;
 		}
 		else{
 			platTypePos.type = platform4;
-			platTypePos.height = nay;
+			platTypePos.height = height;
 			addPlatFromPattern(platTypePos);
 			patternLast = 4;
 		}
