@@ -226,10 +226,7 @@ public class TutorialClickDragSnap : MonoBehaviour
 		transform.position = yVal;
 		// Finishes within 0.1 of the goal, then snaps exactly so the eased approach doesn't creep
 		// forever.
-		if ((intermediaryDestination.y > lerpGoal + 0.1f) || (intermediaryDestination.y < lerpGoal - 0.1f))
-		{
-		}
-		else
+		if (intermediaryDestination.y <= lerpGoal + 0.1f && intermediaryDestination.y >= lerpGoal - 0.1f)
 		{
 			isLerping = false;
 			Vector3 finYVal = transform.position;

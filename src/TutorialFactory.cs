@@ -144,9 +144,8 @@ public class TutorialFactory : MonoBehaviour
 				// with flat offsets of 0 it is simply the previous platform's Y.
 				daGoal = platform2.transform.position.y + platform2Script.goalPosRight - platform1Script.goalPosLeft;
 				//check if the platform is in range and lock it if it is
-				if (platform1.transform.position.y + platform2Script.goalPosLeft < daGoal - tapBuffer) { }
-				else if (platform1.transform.position.y + platform2Script.goalPosLeft > daGoal + tapBuffer) { }
-				else
+				if (platform1.transform.position.y + platform2Script.goalPosLeft >= daGoal - tapBuffer &&
+					platform1.transform.position.y + platform2Script.goalPosLeft <= daGoal + tapBuffer)
 				{
 					// Only locks when within tapBuffer (1 unit) of the target; farther taps do
 					// nothing.
@@ -176,9 +175,8 @@ public class TutorialFactory : MonoBehaviour
 				platform2Script = (TutorialClickDragSnap) platform2.GetComponent("TutorialClickDragSnap");
 				daGoal = platform2.transform.position.y + platform2Script.goalPosRight - platform1Script.goalPosLeft;
 				//check if the platform is in range and lock it if it is
-				if (platform1.transform.position.y + platform2Script.goalPosLeft < daGoal - tapBuffer) { }
-				else if (platform1.transform.position.y + platform2Script.goalPosLeft > daGoal + tapBuffer) { }
-				else
+				if (platform1.transform.position.y + platform2Script.goalPosLeft >= daGoal - tapBuffer &&
+					platform1.transform.position.y + platform2Script.goalPosLeft <= daGoal + tapBuffer)
 				{
 					platform1Script.lerpTo(daGoal);
 					return;
@@ -217,9 +215,8 @@ public class TutorialFactory : MonoBehaviour
 				platform2Script = (TutorialClickDragSnap) platform2.GetComponent("TutorialClickDragSnap");
 				daGoal = platform2.transform.position.y + platform2Script.goalPosRight - platform1Script.goalPosLeft;
 				//check if the platform is in range and lock it if it is
-				if (platform1.transform.position.y + platform2Script.goalPosLeft < daGoal - tapBuffer) { }
-				else if (platform1.transform.position.y + platform2Script.goalPosLeft > daGoal + tapBuffer) { }
-				else
+				if (platform1.transform.position.y + platform2Script.goalPosLeft >= daGoal - tapBuffer &&
+					platform1.transform.position.y + platform2Script.goalPosLeft <= daGoal + tapBuffer)
 				{
 					platform1Script.lerpTo(daGoal);
 					return;
